@@ -113,6 +113,7 @@ public class Controller : MonoBehaviour
 	{
 		animateDialog(helpScreen,new Vector3(-8.7f,0,2));
 		GameManager.Instance.pauseStatus = false;
+		GameManager.Instance.isGameStart = true;
 		if(GameManager.Instance.selectedMode == 1)
 		{
 			GameManager.Instance.startTimer = true;

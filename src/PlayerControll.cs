@@ -335,6 +335,26 @@ public class PlayerControll : MonoBehaviour
 	}
 
 
+	// Sent by the CharacterController on each touch. While charging, a touch costs the enemy 50 hp:
+	// it is hit while hp stays above 0, and at 0 it dies and counts as one kill, once.
+	void OnControllerColliderHit(ControllerColliderHit hit)
+	{
+		Status status = hit.gameObject.GetComponent<Status>();
+		if (attackState && status != null && status.hp > 0)
+		{
+			status.hp -= 50;
+			if (status.hp > 0)
+			{
+				hit.gameObject.GetComponent<TerrorBehaviour1>().HittedAction();
+			}
+			else
+			{
+				hit.gameObject.GetComponent<TerrorBehaviour1>().DeadAction();
+				GameManager.Instance.NumOfEnemiesHit++;
+			}
+		}
+	}
+
 	IEnumerator randomAnimation()
 	{
 		GetComponent<Animation>().Play ("Attack");		

@@ -238,17 +238,16 @@ public class TerrorBehaviour1 : MonoBehaviour {
         if (Physics.Raycast(shotPos.position, (tmpPos - shotPos.position).normalized, out hit, shotRange))
         {
 
-            // Health drops by 5 for any hit within shotRange while isAttackPos is set, whatever
-            // collider the ray hits; with 50 starting health that is ten hits to lose.
+            // Health drops by 5 for each hit on the player within shotRange while isAttackPos is
+            // set; with 50 starting health that is ten hits to lose.
             if (GameManager.Instance.isAttackPos)
             {
                 if(hit.collider.name =="Player")
                 {
                     Debug.Log("Player Hitted !");
-
+                    GameManager.Instance.PlayerHealth -= 5;
+                    StartCoroutine(showBlood());
                 }
-                GameManager.Instance.PlayerHealth -= 5;
-                StartCoroutine(showBlood());
             }
         }
         
@@ -475,9 +474,9 @@ public class TerrorBehaviour1 : MonoBehaviour {
 		else if(animName == "ShootStand" || animName == "ShootPos" || animName == "ShootForward")
 		{
 			
-			// Random.Range with ints excludes the upper bound, so this always returns 1 and the
-			// shooting pose always plays HittedShootPos.
-			if(Random.Range(1,2) == 1)
+			// Random.Range with ints excludes the upper bound, so this picks 1 or 2: either clip
+			// half the time.
+			if(Random.Range(1,3) == 1)
 			{
         		GetComponent<Animation>().CrossFade("HittedShootPos");
 			}
