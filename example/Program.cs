@@ -48,7 +48,7 @@ class CollapsedLog : TextWriter
 	{
 		if (repeats > 0)
 		{
-			output.WriteLine("  (" + repeats + " more times)");
+			output.WriteLine("  (" + repeats + " more)");
 		}
 		repeats = 0;
 	}
