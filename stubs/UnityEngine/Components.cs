@@ -134,7 +134,7 @@ namespace UnityEngine
 			{
 				if (gameObj != except && gameObj.activeInHierarchy)
 				{
-					found.AddRange(gameObj.components.FindAll(c => c is Collider && ((Collider)c).enabled).ConvertAll(c => (Collider)c));
+					found.AddRange(gameObj.Own<Collider>().FindAll(c => c.enabled));
 				}
 			}
 			return found;

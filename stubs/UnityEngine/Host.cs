@@ -25,7 +25,7 @@ namespace UnityEngine
 			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 			foreach (GameObject gameObj in objects.ToArray())
 			{
-				behaviours.AddRange(gameObj.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+				behaviours.AddRange(gameObj.Own<MonoBehaviour>());
 			}
 			foreach (MonoBehaviour behaviour in behaviours)
 			{

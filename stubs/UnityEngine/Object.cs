@@ -124,18 +124,17 @@ namespace UnityEngine
 			return Collect<T>(false).ToArray();
 		}
 
+		internal List<T> Own<T>()
+		{
+			return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c);
+		}
+
 		List<T> Collect<T>(bool includeInactive)
 		{
 			List<T> found = new List<T>();
 			if (includeInactive || activeInHierarchy)
 			{
-				foreach (Component component in components)
-				{
-					if (component is T)
-					{
-						found.Add((T)(object)component);
-					}
-				}
+				found.AddRange(Own<T>());
 				foreach (Transform child in transform.children)
 				{
 					found.AddRange(child.gameObject.Collect<T>(includeInactive));
@@ -165,10 +164,9 @@ namespace UnityEngine
 				return;
 			}
 			bool received = false;
-			foreach (Component component in components.ToArray())
+			foreach (MonoBehaviour behaviour in Own<MonoBehaviour>())
 			{
-				MonoBehaviour behaviour = component as MonoBehaviour;
-				received |= behaviour != null && behaviour.Message(methodName, value);
+				received |= behaviour.Message(methodName, value);
 			}
 			if (!received)
 			{
@@ -217,9 +215,14 @@ namespace UnityEngine
 	{
 		internal bool started;
 
+		MethodInfo Method(string methodName)
+		{
+			return GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
 		internal bool Message(string methodName, object value)
 		{
-			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo method = Method(methodName);
 			if (method == null)
 			{
 				return false;
@@ -239,8 +242,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			return Host.Start(new Coroutine(this, (IEnumerator)method.Invoke(this, null), methodName));
+			return Host.Start(new Coroutine(this, (IEnumerator)Method(methodName).Invoke(this, null), methodName));
 		}
 
 		public void StopCoroutine(string methodName)
