@@ -272,7 +272,7 @@ public class PlayerControll : MonoBehaviour
 
 		if (GetComponent<AudioSource> ().isPlaying == false) 
 		{
-			GetComponent<AudioSource> ().clip = walkClip;
+			GetComponent<AudioSource> ().clip = runClip;
 			GetComponent<AudioSource> ().pitch = 1.0f;
 			GetComponent<AudioSource> ().Play ();
 		}
@@ -377,7 +377,7 @@ public class PlayerControll : MonoBehaviour
 	
 	IEnumerator hideHelpScreenItems()
 	{
-		for(int i=0; i<helpScreenItems.Length-1; i++)
+		for(int i=0; i<helpScreenItems.Length; i++)
 		{
 			helpScreenItems[i].SetActive(false);
 			yield return new WaitForSeconds(1);

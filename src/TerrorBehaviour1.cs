@@ -197,7 +197,7 @@ public class TerrorBehaviour1 : MonoBehaviour {
 
 
             //move towards the waypoint
-            transform.Translate(0, 0, 2 * Time.deltaTime);
+            transform.Translate(0, 0, moveSpeed * Time.deltaTime);
 
             // Arrival is within 2 units of the waypoint; the enemy then stops and shoots before
             // the next leg. waypointId is not bounded here, so a path needs a shooting stop that
@@ -324,7 +324,6 @@ public class TerrorBehaviour1 : MonoBehaviour {
      
      public	void doCommand(int command)
 	{
-		waypointId = 0;
 		GetComponent<Animation>().Stop();
 		
 		if(command == 4)
@@ -341,10 +340,15 @@ public class TerrorBehaviour1 : MonoBehaviour {
 		}
 		else
 		{
-			// Path is random among the three lists; 80% of the time the enemy runs, else it walks
-			// at 1.5 when unhurt.
-			int randrange = Random.Range(0,3);
-			SetWaypoints(randrange);
+			// A path under way goes on to its next waypoint; once it is done, or before the first,
+			// the path is random among the three lists. 80% of the time the enemy runs, else it
+			// walks at 1.5 when unhurt.
+			if(waypoints == null || waypointId >= waypoints.Length)
+			{
+				waypointId = 0;
+				int randrange = Random.Range(0,3);
+				SetWaypoints(randrange);
+			}
 			if(Random.Range(0, 10) < 8)
 			{
 				if(transform.GetComponent<Status>().hp < 100)
@@ -418,9 +422,10 @@ public class TerrorBehaviour1 : MonoBehaviour {
 		       }
 		}
         yield return new WaitForSeconds(0.5f);
-		// The half second delay lets the hit play first; then every coroutine here, shooting
-		// included, is stopped.
-		StopAllCoroutines();
+		// The half second delay lets the hit play first; then the shooting and a hit under way are
+		// stopped, while the blood of a shot that hit runs out.
+		StopCoroutine("AttackPlayer");
+		StopCoroutine("HittedAction1");
 		if(animName == "SitdownLookAround" || animName == "Fishing" || animName == "IdleFishing" || animName == "IdleSitdownOnce" || animName == "Standup" || animName == "StandupSlowly")
 		{
 			GetComponent<Animation>().CrossFade("SlowmotionDieSitting");
@@ -451,7 +456,7 @@ public class TerrorBehaviour1 : MonoBehaviour {
     
     public void HittedAction()
     {
-        StartCoroutine(HittedAction1());
+        StartCoroutine("HittedAction1");
     }
 
     IEnumerator HittedAction1()
@@ -495,9 +500,9 @@ public class TerrorBehaviour1 : MonoBehaviour {
 
         yield return new WaitForSeconds(GetComponent<Animation>().GetClip("HittedShootPos").length - 0.1f);
 
-		// An enemy that was moving, or had any speed, resumes as an injured runner at speed 2;
-		// others return to their previous clip.
-		if(animName == "Run" || animName == "Run2"  || animName == "Walking" || animName == "Walking2"  || animName == "InjuryRun" || moveSpd != 0)
+		// An enemy that was running or is on its way along a path resumes as an injured runner at
+		// speed 2; others return to their previous clip.
+		if(animName == "Run" || animName == "Run2"  || animName == "Walking" || animName == "Walking2"  || animName == "InjuryRun" || moveFlag)
 		{
 			GetComponent<Animation>().CrossFade("InjuryRun");
 		   	moveSpeed = 2.0f;

@@ -84,10 +84,9 @@ public class PlayerTests : GameTest
 		Host.Frame();
 		Assert.Equal(0.32f, level.player.transform.position.z - z, 3);
 		Assert.True(PlayerAnimation["Run Attack"].enabled);
-		Host.Run(2);
+		Host.Run(2.1f);
 		GameObject[] items = level.player.GetComponent<PlayerControll>().helpScreenItems;
-		Assert.False(items[0].activeSelf || items[1].activeSelf);
-		Assert.True(items[2].activeSelf);
+		Assert.False(items[0].activeSelf || items[1].activeSelf || items[2].activeSelf);
 		level.player.SendMessage("BtnAttackUp");
 		Assert.True(PlayerAnimation["Idle"].enabled);
 	}
@@ -122,6 +121,10 @@ public class PlayerTests : GameTest
 		runner.enemyLevel = 2;
 		runner.isMoveable = true;
 		runner.gameObject.AddComponent<MovePopulation>();
+		Transform last = Level.Make("Waypoint", null, -1, 0, 25).transform;
+		runner.attackwaypoints1 = new Transform[] { runner.attackwaypoints1[0], last };
+		runner.attackwaypoints2 = new Transform[] { runner.attackwaypoints2[0], last };
+		runner.attackwaypoints3 = new Transform[] { runner.attackwaypoints3[0], last };
 		Vector3 start = level.enemies[1].transform.position;
 		Host.Run(1);
 		Assert.False(runner.shotAudio.isPlaying);
@@ -138,8 +141,29 @@ public class PlayerTests : GameTest
 		Host.Run(60, () => Vector3.Distance(stop, runner.transform.position) > 1);
 		Assert.Contains("Bullets limit reached !", log.ToString());
 		Assert.Contains(new string[] { "Run2", "Walking2", "InjuryRun" }, s => runner.GetComponent<Animation>()[s].enabled);
+		stop = runner.transform.position;
+		Host.Run(0.5f);
+		Assert.Equal(1.5f, Vector3.Distance(stop, runner.transform.position), 1);
+		Host.Run(30, () => Vector3.Distance(last.position, runner.transform.position) < 2);
+		Assert.True(Vector3.Distance(last.position, runner.transform.position) < 2);
 		Assert.Equal(start, level.enemies[1].transform.position);
 		Assert.True(level.enemies[1].GetComponent<Animation>()["ShootForward"].enabled);
+	}
+
+	// The shot of a dying enemy still clears its blood.
+	[Fact]
+	public void ADyingEnemysHitStillClearsTheBlood()
+	{
+		TerrorBehaviour1 shooter = level.enemies[0];
+		shooter.shootAccuracy = 0;
+		level.enemies[1].target = null;
+		level.enemies[2].target = null;
+		Host.Frame();
+		level.controller.SendMessage("hideHelpScreen");
+		shooter.DeadAction();
+		Host.Run(2);
+		Assert.Equal(45, manager.PlayerHealth);
+		Assert.False(shooter.blood.activeSelf);
 	}
 
 	// A shot that hits something else costs nothing.
@@ -166,13 +190,16 @@ public class PlayerTests : GameTest
 		Assert.False(level.enemies[1].shotAudio.isPlaying);
 	}
 
-	// From the shooting pose either hit clip plays.
+	// From the shooting pose either hit clip plays, and a standing enemy takes up its pose again.
 	[Fact]
 	public void HitsAndDeathPlayTheClipOfThePose()
 	{
 		StartPlay();
 		TerrorBehaviour1 enemy = level.enemies[0];
 		Animation animation = enemy.GetComponent<Animation>();
+		enemy.HittedAction();
+		Host.Run(1);
+		Assert.True(animation["ShootForward"].enabled);
 		bool[] seen = new bool[2];
 		for (int i = 0; i < 40; i++)
 		{
@@ -198,6 +225,7 @@ public class PlayerTests : GameTest
 		Assert.True(animation["SlowmotionDieShooting"].enabled);
 		Host.Run(3);
 		Assert.False(enemy.shotAudio.isPlaying);
+		Assert.False(animation.enabled || enemy.enabled);
 	}
 
 	[Fact]
