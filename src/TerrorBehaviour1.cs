@@ -75,7 +75,6 @@ public class TerrorBehaviour1 : MonoBehaviour {
     private float distance;
     private int shootcount = 0;
     string animName;
-    float moveSpd = 0;
 
     void Start()
     {
@@ -468,8 +467,6 @@ public class TerrorBehaviour1 : MonoBehaviour {
 					animName = s.name;		    
 		       }
 		}
-		
-		moveSpd = moveSpeed;
 		
 		if(animName == "SitdownLookAround" || animName == "Fishing" || animName == "IdleFishing" || animName == "IdleSitdownOnce" || animName == "Standup" || animName == "StandupSlowly")
 		{
