@@ -43,25 +43,25 @@ public class PlayerControll : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// 57.29578 is 180/π, so radians become degrees, e.g. 0.785 rad → 45°. A sector counts only
-		// when the stick is pushed past 0.8. Otherwise the arrow keys are tried next.
-		float angle = joystickCircle.outputAngleRad * 57.29578f;
-		float forceX = joystickCircle.outputForce;
+		// Radians become degrees, e.g. 0.785 rad → 45°. A sector counts only when the stick is
+		// pushed past 0.8. Otherwise the arrow keys are tried next.
+		float angle = joystickCircle.outputAngleRad * Mathf.Rad2Deg;
+		float force = joystickCircle.outputForce;
 		if (deathState == false)
 		{
-			if (angle > -45.0f && angle < 45.0f && forceX > 0.8f)
+			if (angle > -45.0f && angle < 45.0f && force > 0.8f)
 			{
 				UpOperation ();
 			} 
-			else if (angle > 45.0f && angle < 135.0f && forceX > 0.8f)
+			else if (angle > 45.0f && angle < 135.0f && force > 0.8f)
 			{
 				RightOperation ();
 			} 
-			else if (angle > -135.0f && angle < -45.0f && forceX > 0.8f)
+			else if (angle > -135.0f && angle < -45.0f && force > 0.8f)
 			{
 				LeftOperation ();
 			} 
-			else if ((angle < -135.0f && angle > -180.0f && forceX > 0.8f) || (angle > 135.0f && angle < 180.0f && forceX > 0.8f))
+			else if ((angle < -135.0f && angle > -180.0f && force > 0.8f) || (angle > 135.0f && angle < 180.0f && force > 0.8f))
 			{
 				DownOperation ();
 			}
@@ -241,9 +241,9 @@ public class PlayerControll : MonoBehaviour
 		// The heading comes from the camera-to-player direction flattened to the ground. The
 		// offset is added to that, not to the current rotation, so repeated calls converge rather
 		// than spin.
-		Vector3 players = gameObject.transform.position - mainCamera.transform.position;
-		players.y = 0;
-		Quaternion rotateTo = Quaternion.LookRotation(players);
+		Vector3 cameraToPlayer = gameObject.transform.position - mainCamera.transform.position;
+		cameraToPlayer.y = 0;
+		Quaternion rotateTo = Quaternion.LookRotation(cameraToPlayer);
 		rotateTo *= Quaternion.Euler (x, y, z);
 		
 		// The slerp factor is deltaTime * 3, e.g. 0.06 at a 0.02 s step, so the turn eases in over

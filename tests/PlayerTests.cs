@@ -43,7 +43,7 @@ public class PlayerTests : GameTest
 	public void JoystickSectorsSplitAtTheirBorders(float degrees, int aside, int forward)
 	{
 		Host.Frame();
-		level.joystick.outputAngleRad = degrees / 57.29578f;
+		level.joystick.outputAngleRad = degrees / Mathf.Rad2Deg;
 		level.joystick.outputForce = 1;
 		Host.Run(0.2f);
 		Vector3 position = level.player.transform.position;

@@ -167,6 +167,11 @@ namespace UnityEngine
 		}
 	}
 
+	public static class Mathf
+	{
+		public const float Rad2Deg = 57.29578f;
+	}
+
 	public static class Random
 	{
 		static System.Random random = new System.Random();
