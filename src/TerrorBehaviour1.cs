@@ -229,12 +229,12 @@ public class TerrorBehaviour1 : MonoBehaviour {
     IEnumerator ShotAction(){
          
         shotAudio.Play();
-        Vector3 tmpPos = target.position + Random.insideUnitSphere * shootAccuracy;
-        GameObject enemyBullet= (GameObject)Instantiate(bullet, shotPos.position, Quaternion.LookRotation(tmpPos - shotPos.position));
+        Vector3 aimPos = target.position + Random.insideUnitSphere * shootAccuracy;
+        Instantiate(bullet, shotPos.position, Quaternion.LookRotation(aimPos - shotPos.position));
         RaycastHit hit;
         // The shot ray aims at the player's position offset by a random point within shootAccuracy
         // units, so a larger value misses more often.
-        if (Physics.Raycast(shotPos.position, (tmpPos - shotPos.position).normalized, out hit, shotRange))
+        if (Physics.Raycast(shotPos.position, (aimPos - shotPos.position).normalized, out hit, shotRange))
         {
 
             // Health drops by 5 for each hit on the player within shotRange while isAttackPos is
@@ -262,8 +262,8 @@ public class TerrorBehaviour1 : MonoBehaviour {
         while (target != null)
         {
             // Look at and Attack the target
-            Vector3 vt = new Vector3(target.position.x, myTransform.position.y, target.position.z);
-            myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(vt - myTransform.position), rotInterpolation * Time.deltaTime);
+            Vector3 lookPos = new Vector3(target.position.x, myTransform.position.y, target.position.z);
+            myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(lookPos - myTransform.position), rotInterpolation * Time.deltaTime);
 
 
             //check distance
@@ -345,8 +345,7 @@ public class TerrorBehaviour1 : MonoBehaviour {
 			if(waypoints == null || waypointId >= waypoints.Length)
 			{
 				waypointId = 0;
-				int randrange = Random.Range(0,3);
-				SetWaypoints(randrange);
+				SetWaypoints(Random.Range(0,3));
 			}
 			if(Random.Range(0, 10) < 8)
 			{
@@ -519,16 +518,16 @@ public class TerrorBehaviour1 : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.2f);
         moveFlag = false;
-        int idxx = Random.Range(0, 4);
-        if (idxx == 0)
+        int clipNo = Random.Range(0, 4);
+        if (clipNo == 0)
         {
             GetComponent<Animation>().CrossFade("LookAround2");
         }
-        else if (idxx == 1)
+        else if (clipNo == 1)
         {
             GetComponent<Animation>().CrossFade("SitdownLookAround");
         }
-        else if (idxx == 2)
+        else if (clipNo == 2)
         {
             GetComponent<Animation>().CrossFade("SitdownLookAround");
         }
