@@ -16,9 +16,7 @@ class CAStartAppInterstitial : AdNetwork
 
     public override bool showAd(int sceneID)
     {
-        bool ret = false;
-
-        return ret;
+        return false;
     }
 
 }
